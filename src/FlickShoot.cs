@@ -45,6 +45,27 @@ public class FlickShoot : MonoBehaviour {
 	void OnSwiping (SwipeInfo sw) 
 	{
 	}
+
+	void FixedUpdate()
+	{
+		if(shooting)
+		{
+			shooting = false;
+			GameObject obj = (GameObject)Instantiate (shootObject[GetComponent<GameManager>().balltype], source.TransformPoint(new Vector3(0,0.5f,0.5f)), Quaternion.identity);
+			camobject.GetComponent<FollowCamera> ().onSetActiveBall (obj.transform);
+			obj.rigidbody.AddForce( forcevex * tempforce * 8.3f);
+			obj.rigidbody.AddTorque (Vector3.left*200, ForceMode.Impulse);
+		}
+	}
+	
+	void Update ()
+	{
+		timePadding = timePadding + Time.deltaTime;
+		if(timePadding >= 1f)
+		{
+			launch.SetActive(true);
+		}
+	}
 	void OnDisable () {
 		this.Gesture.onSwipeStartE -= OnSwipeStart;
 		this.Gesture.onSwipeEndE -= OnSwipeEnd;
@@ -98,7 +119,6 @@ public class FlickShoot : MonoBehaviour {
 					audio.Play();
 					launch.SetActive(false);
 					timePadding = 0f;
-					// The shot itself is not made here; shooting is only flagged.
 					shooting = true;
 					
 				}

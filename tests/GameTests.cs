@@ -43,6 +43,7 @@ public class GameTests {
 	[Fact]
 	public void MouseFlickShootsOneBallATurnAndTheCameraFollows ()
 	{
+		Game.Play ("wait 1.1");
 		Game.Play (Flick);
 		Game.Play (Flick);
 		Assert.Equal (0f, Balls.Single ().rigidbody.velocity.x);

@@ -99,11 +99,12 @@ namespace UnityEngine {
 		public static bool GetButton (string buttonName) { return held; }
 		public static bool GetButtonUp (string buttonName) { return wasHeld && !held; }
 
-		// At a frame's start: the button as it is in this frame; the first touch also moves the mouse.
+		// At a frame's start: the button as it is in this frame; the first touch also moves the mouse
+		// and holds the button until it ends.
 		internal static void Step ()
 		{
 			wasHeld = held;
-			held = fire1;
+			held = fire1 || touchCount > 0 && touches[0].phase != TouchPhase.Ended && touches[0].phase != TouchPhase.Canceled;
 			if (touchCount > 0)
 				mousePosition = touches[0].position;
 		}

@@ -36,9 +36,11 @@ namespace UnityEngine {
 		public static T[] FindObjectsOfType<T> () where T : Component
 		{
 			List<T> found = new List<T> ();
-			foreach (GameObject go in Host.scene)
-				if (go.activeInHierarchy && go.GetComponent<T> () != null)
-					found.Add (go.GetComponent<T> ());
+			foreach (GameObject go in Host.scene) {
+				T c = go.GetComponent<T> ();
+				if (go.activeInHierarchy && c != null)
+					found.Add (c);
+			}
 			return found.ToArray ();
 		}
 	}

@@ -119,9 +119,9 @@ public class FlickScript : MonoBehaviour
 
     void handleSwipe ()
     {
-        float m_recogHeight = Mathf.Abs (m_touchEnd.y - m_touchStart.y);
+        float recogHeight = Mathf.Abs (m_touchEnd.y - m_touchStart.y);
         // The height is absolute, but downward drags were already rejected while moving.
-        if (m_recogHeight > comfortZone) {
+        if (recogHeight > comfortZone) {
             // Only one ball per turn; the flag is cleared after the shot and must be set again by
             // GameManager.
             if (!gamemgrscript.canshootball)

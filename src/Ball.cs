@@ -3,17 +3,17 @@ using UnityEngine;
 public class Ball : MonoBehaviour {
 
 	public int type;
-	private GameObject Gamemanager;
+	private GameManager gamemgrscript;
 
 	void Start ()
 	{
-		Gamemanager = GameObject.Find ("GameManager");
+		gamemgrscript = GameObject.Find ("GameManager").GetComponent<GameManager> ();
 	}
 
 	// GameManager's ballforce pushes the ball sideways every physics step: that is how a curved
 	// flick bends back.
 	void FixedUpdate ()
 	{
-		rigidbody.AddForce (Gamemanager.GetComponent<GameManager> ().ballforce);
+		rigidbody.AddForce (gamemgrscript.ballforce);
 	}
 }
